@@ -34,6 +34,24 @@ namespace DataLoggerREF601R2
         private Label m_TestResult;
 
         /// <summary>
+        /// Fills the port, baud and parity lists that Load selects in and GetCommParam reads.
+        /// </summary>
+        public CommunicationForm()
+        {
+            InitializeComponent();
+
+            // Fixed "COM<n>" names: under Mono SerialPort.GetPortNames() gives /dev/tty* paths,
+            // which GetCommParam can't parse.
+            for (int i = 1; i <= 16; i++)
+            {
+                m_SelCOM.Items.Add(string.Format("COM{0:D}", i));
+            }
+            m_selBaud.Items.AddRange(new object[] { "1200", "2400", "4800", "9600", "19200", "38400", "57600", "115200" });
+            // Mark and Space have no code in Parita.
+            m_SelParity.Items.AddRange(new object[] { System.IO.Ports.Parity.None.ToString(), System.IO.Ports.Parity.Even.ToString(), System.IO.Ports.Parity.Odd.ToString() });
+        }
+
+        /// <summary>
         /// Set Communication object
         /// </summary>
         /// <param name="p"></param>

@@ -24,6 +24,15 @@ namespace DataLoggerREF601R2
         {
             return (Type == 0 && SubType == 0) ? false : true;
         }
+
+        /// <summary>
+        /// The date and time in the fields as a DateTime, or null when they form no valid date
+        /// (an empty event slot is all zeros).
+        /// </summary>
+        public ValueType GetDateTime()
+        {
+            return RefGen.CreaDateTime(DataYear, DataMonth, DataDay, OraHH, OraMM, OraSS, OraMs);
+        }
     }
 
     public class RefGen
@@ -44,6 +53,23 @@ namespace DataLoggerREF601R2
 
         public RefGen()
         {
+        }
+
+        public ValueType GetDateTime()
+        {
+            return CreaDateTime(DataYear, DataMonth, DataDay, OraHH, OraMM, OraSS, OraMs);
+        }
+
+        internal static ValueType CreaDateTime(Int32 Anno, Int32 Mese, Int32 Giorno, Int32 HH, Int32 MM, Int32 SS, Int32 Ms)
+        {
+            try
+            {
+                return new DateTime(Anno, Mese, Giorno, HH, MM, SS, Ms);
+            }
+            catch (ArgumentOutOfRangeException)
+            {
+                return null;
+            }
         }
     }
 

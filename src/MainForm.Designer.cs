@@ -1084,6 +1084,10 @@ namespace DataLoggerREF601R2
 			catch (System.ComponentModel.Win32Exception ww)
 			{
 			}
+			catch (System.FormatException)
+			{
+				// Under Mono the names are /dev/tty* paths: the configured port stays as it is.
+			}
 			return ComPort;
 		}
 		private void ComunicazioneToolStripMenuItem_Click(object sender, System.EventArgs e)
