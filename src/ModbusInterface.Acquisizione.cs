@@ -5,13 +5,25 @@ namespace DataLoggerREF601R2
 		// Letture e scritture dei registri del REF601 (shared/REF601-registers.md): ogni routine
 		// fa un solo messaggio sull'apparato 1 e, se fallisce, lascia in Error il codice restituito.
 
-		private unsafe bool IModbusAcquireGeneral_1_1(RefGen pGen, ref int Error)
+		/// <summary>
+		/// Reads Numero holding registers from Indirizzo into buf (function 3, equipment 1).
+		/// </summary>
+		private unsafe bool LeggiRegistri(int Indirizzo, ushort Numero, byte* buf, ref int Error)
 		{
-			byte* buf = stackalloc byte[8];
-			ushort num = ModbusMessage(1, 0, 3, 0x0000, 0, 4, buf);
+			ushort num = ModbusMessage(1, 0, 3, (ushort)Indirizzo, 0, Numero, buf);
 			if (num != 0)
 			{
 				Error = num;
+				return false;
+			}
+			return true;
+		}
+
+		private unsafe bool IModbusAcquireGeneral_1_1(RefGen pGen, ref int Error)
+		{
+			byte* buf = stackalloc byte[8];
+			if (!LeggiRegistri(0x0000, 4, buf, ref Error))
+			{
 				return false;
 			}
 			pGen.Modello = GetInt16(buf, 0);
@@ -24,10 +36,8 @@ namespace DataLoggerREF601R2
 		private unsafe bool IModbusAcquireGeneral_1_2(RefGen pGen, ref int Error)
 		{
 			byte* buf = stackalloc byte[2];
-			ushort num = ModbusMessage(1, 0, 3, 0x0004, 0, 1, buf);
-			if (num != 0)
+			if (!LeggiRegistri(0x0004, 1, buf, ref Error))
 			{
-				Error = num;
 				return false;
 			}
 			pGen.VerSWBase = GetInt16(buf, 0);
@@ -37,10 +47,8 @@ namespace DataLoggerREF601R2
 		private unsafe bool IModbusAcquireGeneral_1_3(RefGen pGen, ref int Error)
 		{
 			byte* buf = stackalloc byte[2];
-			ushort num = ModbusMessage(1, 0, 3, 0x0005, 0, 1, buf);
-			if (num != 0)
+			if (!LeggiRegistri(0x0005, 1, buf, ref Error))
 			{
-				Error = num;
 				return false;
 			}
 			pGen.VerSWComm = GetInt16(buf, 0);
@@ -50,10 +58,8 @@ namespace DataLoggerREF601R2
 		private unsafe bool IModbusAcquireGeneral_2(RefGen pGen, ref int Error)
 		{
 			byte* buf = stackalloc byte[14];
-			ushort num = ModbusMessage(1, 0, 3, 0x0010, 0, 7, buf);
-			if (num != 0)
+			if (!LeggiRegistri(0x0010, 7, buf, ref Error))
 			{
-				Error = num;
 				return false;
 			}
 			pGen.DataYear = GetInt16(buf, 0);
@@ -72,10 +78,8 @@ namespace DataLoggerREF601R2
 		public unsafe bool IModbusAcquireEvent(int Indice, RefEvent pEvento, ref int Error)
 		{
 			byte* buf = stackalloc byte[18];
-			ushort num = ModbusMessage(1, 0, 3, (ushort)(0x0100 + 16 * Indice), 0, 9, buf);
-			if (num != 0)
+			if (!LeggiRegistri(0x0100 + 16 * Indice, 9, buf, ref Error))
 			{
-				Error = num;
 				return false;
 			}
 			pEvento.Type = GetInt16(buf, 0);
