@@ -67,9 +67,18 @@ namespace DataLoggerREF601R2
             bool Rts;
             bool Cts;
 
-            // Apply runs before the dialog closes with OK, so a parse failure in GetCommParam
-            // surfaces here and the configuration is left unchanged.
-            GetCommParam(out ComPort, out Baud, out Parita, out Nodo, out Rts, out Cts);
+            // Apply runs before the dialog closes with OK; a parse failure in GetCommParam is
+            // shown, the dialog does not end with OK and the configuration is left unchanged.
+            try
+            {
+                GetCommParam(out ComPort, out Baud, out Parita, out Nodo, out Rts, out Cts);
+            }
+            catch (FormatException ex)
+            {
+                MessageBox.Show(this, ex.Message, pLang.CaptionWarning(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                this.DialogResult = DialogResult.None;
+                return;
+            }
             pComm.IModbusConfigure(ComPort, Baud, Parita, Nodo, Rts, Cts);
             pComm.IModbusApplyConfiguration();
         }
@@ -88,7 +97,15 @@ namespace DataLoggerREF601R2
             Cursor.Current = Cursors.WaitCursor;
             oDefCursor = this.Cursor;
             Cursor.Show();
-            GetCommParam(out ComPort, out Baud, out Parita, out Nodo, out Rts, out Cts);
+            try
+            {
+                GetCommParam(out ComPort, out Baud, out Parita, out Nodo, out Rts, out Cts);
+            }
+            catch (FormatException ex)
+            {
+                MessageBox.Show(this, ex.Message, pLang.CaptionWarning(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
             // DetailTest is filled by the test and passed to the language manager to choose the
             // error text.
             if (pComm.IModbusTest(ComPort, Baud, Parita, Nodo, Rts, Cts, ref DetailTest))

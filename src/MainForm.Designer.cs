@@ -841,10 +841,11 @@ namespace DataLoggerREF601R2
 			}
 			catch (System.IO.IOException ioex)
 			{
-
+				System.Windows.Forms.MessageBox.Show(this, ioex.Message, pLangMan.CaptionWarning(), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 			}
 			catch (System.Exception ex)
 			{
+				System.Windows.Forms.MessageBox.Show(this, ex.Message, pLangMan.CaptionWarning(), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 			}
 			finally
 			{
@@ -857,7 +858,6 @@ namespace DataLoggerREF601R2
 		}
 		private void EsportaSuHTML(string fileName, DateTime now)
 		{
-			LastExportFileName = fileName;
 			System.IO.StreamWriter fo = null;
 			try
 			{
@@ -925,12 +925,15 @@ namespace DataLoggerREF601R2
 				fo.WriteLine("</table>");
 				fo.WriteLine("</BODY>");
 				fo.WriteLine("</HTML>");
+				LastExportFileName = fileName;
 			}
 			catch (System.IO.IOException ioex)
 			{
+				System.Windows.Forms.MessageBox.Show(this, ioex.Message, pLangMan.CaptionWarning(), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 			}
 			catch (System.Exception ex)
 			{
+				System.Windows.Forms.MessageBox.Show(this, ex.Message, pLangMan.CaptionWarning(), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 			}
 			finally
 			{
@@ -954,6 +957,7 @@ namespace DataLoggerREF601R2
 				}
 				catch (System.ComponentModel.Win32Exception ww)
 				{
+					System.Windows.Forms.MessageBox.Show(this, ww.Message, pLangMan.CaptionWarning(), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 				}
 			}
 		}
@@ -1139,7 +1143,7 @@ namespace DataLoggerREF601R2
 			now = DateTime.Now;
 			StatusCampoDataoraCorrente.Text = now.ToLongDateString() + " " + now.ToLongTimeString();
 		}
-		protected System.Drawing.Point ScrollToControl(System.Windows.Forms.Control activeControl)
+		protected override System.Drawing.Point ScrollToControl(System.Windows.Forms.Control activeControl)
 		{
 			System.Drawing.Point point = new System.Drawing.Point(0, 0);
 			return point;

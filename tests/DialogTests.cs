@@ -53,6 +53,28 @@ namespace DataLoggerREF601R2.Tests
 		}
 
 		[Fact]
+		public void BaudRateThatIsNotANumberIsShownAndOkKeepsTheDialogAndTheSettings()
+		{
+			LangManager lang = new LangManager();
+			lang.InitLanguageResources("en");
+			ModbusInterface mb = new ModbusInterface();
+			mb.ValNodo = 1;
+			int baud = mb.ValBaud;
+			using (CommunicationForm f = new CommunicationForm())
+			{
+				f.SetCommunication(mb);
+				f.SetLanguageManager(lang);
+				f.Show();
+				Relay.Field<ComboBox>(f, "m_selBaud").Text = "fast";
+
+				Assert.Equal(lang.CaptionWarning(), Relay.Message(() => Relay.Call(f, "Test_Click", null, EventArgs.Empty)));
+				Assert.Equal(lang.CaptionWarning(), Relay.Message(() => Relay.Field<Button>(f, "mb_ok").PerformClick()));
+				Assert.Equal(DialogResult.None, f.DialogResult);
+			}
+			Assert.Equal(baud, mb.ValBaud);
+		}
+
+		[Fact]
 		public void ConfigurationOkWithTheOtherLanguageSwitchesTheMessages()
 		{
 			LangManager lang = new LangManager();

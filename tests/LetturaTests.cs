@@ -101,5 +101,23 @@ namespace DataLoggerREF601R2.Tests
 			Assert.Equal("2,3/3/2025,11:59:58.000 PM,Breaker open", lines[14]);
 			Assert.Equal(15, lines.Length);
 		}
+
+		[Fact]
+		public void ExportThatCannotWriteItsFileIsShownAndLeavesNothingToPrint()
+		{
+			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "report");
+			Relay.NewSettingsFolder();
+			using (MainForm main = new MainForm())
+			{
+				main.Show();
+				string warning = Relay.Field<LangManager>(main, "pLangMan").CaptionWarning();
+
+				Assert.Equal(warning, Relay.Message(() => Relay.Call(main, "EsportaSuCSV", file + ".csv", DateTime.Now)));
+				Assert.Equal(warning, Relay.Message(() => Relay.Call(main, "EsportaSuHTML", file + ".html", DateTime.Now)));
+				Assert.Null(Relay.Field<string>(main, "LastExportFileName"));
+				typeof(MainForm).GetField("AskConfirmExit", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(main, false);
+				main.Close();
+			}
+		}
 	}
 }

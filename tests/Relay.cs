@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 
 namespace DataLoggerREF601R2.Tests
 {
@@ -71,6 +72,30 @@ namespace DataLoggerREF601R2.Tests
 		public static T Field<T>(object o, string name)
 		{
 			return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+		}
+
+		/// <summary>
+		/// Runs the call while a timer closes the modal box that it shows. Returns the box's
+		/// caption, or null when none showed.
+		/// </summary>
+		public static string Message(Action call)
+		{
+			string caption = null;
+			using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 })
+			{
+				timer.Tick += (s, e) =>
+				{
+					Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+					if (box != null)
+					{
+						caption = box.Text;
+						box.Close();
+					}
+				};
+				timer.Start();
+				call();
+			}
+			return caption;
 		}
 
 		static Process Start(string file, string args)
