@@ -53,7 +53,7 @@ namespace DataLoggerREF601R2.Tests
 		}
 
 		[Fact]
-		public void BaudRateThatIsNotANumberIsShownAndOkKeepsTheDialogAndTheSettings()
+		public void BaudRateThatIsNotANumberIsShownAndOkDoesNotEndWithOkNorApplyIt()
 		{
 			LangManager lang = new LangManager();
 			lang.InitLanguageResources("en");
