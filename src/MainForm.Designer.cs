@@ -255,7 +255,7 @@ namespace DataLoggerREF601R2
 				this.HelpToolStripMenuItem });
 			this.MainMenu.Name = "MainMenu";
 			this.MainMenu.RenderMode = System.Windows.Forms.ToolStripRenderMode.Professional;
-			this.MainMenu.ItemClicked += this.menuStrip1_ItemClicked;
+			this.MainMenu.ItemClicked += this.MainMenu_ItemClicked;
 			//
 			//fileToolStripMenuItem
 			//
@@ -378,7 +378,7 @@ namespace DataLoggerREF601R2
 			this.m_EventList.ShowItemToolTips = true;
 			this.m_EventList.UseCompatibleStateImageBehavior = false;
 			this.m_EventList.View = System.Windows.Forms.View.Details;
-			this.m_EventList.SelectedIndexChanged += this.listView1_SelectedIndexChanged;
+			this.m_EventList.SelectedIndexChanged += this.m_EventList_SelectedIndexChanged;
 			//
 			//Numero
 			//
@@ -750,10 +750,10 @@ namespace DataLoggerREF601R2
 			VisualizzaDati();
 			StatusCampoCOM.Text = mb.StringComPort;
 		}
-		private void listView1_SelectedIndexChanged(object sender, System.EventArgs e)
+		private void m_EventList_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 		}
-		private void menuStrip1_ItemClicked(object sender, System.Windows.Forms.ToolStripItemClickedEventArgs e)
+		private void MainMenu_ItemClicked(object sender, System.Windows.Forms.ToolStripItemClickedEventArgs e)
 		{
 		}
 		private void LeggiDalDispositivoTool_Click(object sender, System.EventArgs e)

@@ -157,7 +157,7 @@ namespace DataLoggerREF601R2
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Hide;
-            this.Load += new System.EventHandler(this.ConfigForm_Load);
+            this.Load += new System.EventHandler(this.SetDatetimeForm_Load);
             this.BoxImpoDataora.ResumeLayout(false);
             this.BoxImpoDataora.PerformLayout();
             this.ResumeLayout(false);
@@ -166,7 +166,7 @@ namespace DataLoggerREF601R2
         }
 
        
-        private void ConfigForm_Load(object sender, EventArgs e)
+        private void SetDatetimeForm_Load(object sender, EventArgs e)
         {
  
         }
