@@ -10,10 +10,10 @@ namespace DataLoggerREF601R2
 		/// </summary>
 		private unsafe bool LeggiRegistri(int Indirizzo, ushort Numero, byte* buf, ref int Error)
 		{
-			ushort num = ModbusMessage(1, 0, 3, (ushort)Indirizzo, 0, Numero, buf);
-			if (num != 0)
+			ushort err = ModbusMessage(1, 0, 3, (ushort)Indirizzo, 0, Numero, buf);
+			if (err != 0)
 			{
-				Error = num;
+				Error = err;
 				return false;
 			}
 			return true;
@@ -109,11 +109,11 @@ namespace DataLoggerREF601R2
 			SetInt16(buf, 12, 0);
 			ushort errcom = 0;
 			ModbusOpenCommunicationChannel(0, ref errcom);
-			ushort num = ModbusMessage(1, 1, 16, 0x0010, 0, 7, buf);
+			ushort err = ModbusMessage(1, 1, 16, 0x0010, 0, 7, buf);
 			ModbusCloseCommunicationChannel(0);
-			if (num != 0)
+			if (err != 0)
 			{
-				Error = num;
+				Error = err;
 				return false;
 			}
 			return true;

@@ -2,7 +2,6 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Timers;
 using System.Runtime.InteropServices;
-using DataLoggerREF601R2;
 
 namespace DataLoggerREF601R2
 {
@@ -28,9 +27,8 @@ namespace DataLoggerREF601R2
 		{
 			this.ComPort = 1;
 			this.Baud = 19200;
-			// Parity is handed to the library as a raw int and never checked; the default 69 is
-			// the character code for 'E'.
-			this.Parita = 69;
+			// Parity is handed to the library as a raw int and never checked.
+			this.Parita = 'E';
 			this.Nodo = 1;
 			this.rts = false;
 			this.cts = false;
@@ -84,33 +82,15 @@ namespace DataLoggerREF601R2
 		/// </summary>
 		public bool IModbusInit()
 		{
-			bool flag3;
-
-			ushort num = ModbusCreateSerialChannel(0, (int)ComPort);
+			ushort err = ModbusCreateSerialChannel(0, ComPort);
 			
-			if (num == 0) {
-				int num4;
-				if (!this.cts) {
-					num4 = 0;
-				}
-				else {
-					num4 = 1;
-				}
-				int val = num4;
-				int num5;
-				if (!this.rts) {
-					num5 = 0;
-				}
-				else {
-					num5 = 1;
-				}
-				int val2 = num5;
+			if (err == 0) {
 				// Frames are fixed at 8 data bits and 1 stop bit; rts and cts go in as 0 or 1,
 				// with rts before cts.
-				num = ModbusSetSerialParameters(0, this.Baud, 8, this.Parita, 1, val2, val);
-				if (num == 0) {
-					num = ModbusCreateEquip(1, 0);
-					if (num == 0) {
+				err = ModbusSetSerialParameters(0, this.Baud, 8, this.Parita, 1, this.rts ? 1 : 0, this.cts ? 1 : 0);
+				if (err == 0) {
+					err = ModbusCreateEquip(1, 0);
+					if (err == 0) {
 						// Return codes of these equipment settings are ignored, so a rejected
 						// timeout or station number still reports success.
 						ModbusSetEquipProtocolType(1, 0);
@@ -121,15 +101,13 @@ namespace DataLoggerREF601R2
 						ModbusSetEquipSingleWriteFn(1, 1);
 						ModbusSetEquipMinMsgTime(1, (ushort)MinMsgTime);
 						ModbusSetEquipRetries(1, 1);
-						flag3 = true;
 						this.ConnOk = true;
-						return flag3;
+						return true;
 					}
 				}
 			}
-			flag3 = false;
 			this.ConnOk = false;
-			return flag3;
+			return false;
 		}
 
 		public void IModbusEnd()
@@ -194,40 +172,20 @@ namespace DataLoggerREF601R2
 		/// </summary>
 		public bool IModbusApplyConfiguration()
 		{
-			bool result;
-
 			// Apply new config
-			ushort num = ModbusSetSerialCom(0, ComPort);
-			if (num == 0) {
-				int num4;
-				if (!this.cts) {
-					num4 = 0;
-				}
-				else {
-					num4 = 1;
-				}
-				int val = num4;
-				int num5;
-				if (!this.rts) {
-					num5 = 0;
-				}
-				else {
-					num5 = 1;
-				}
-				int val2 = num5;
-				num = ModbusSetSerialParameters(0, this.Baud, 8, this.Parita, 1, val2, val);
+			ushort err = ModbusSetSerialCom(0, ComPort);
+			if (err == 0) {
+				err = ModbusSetSerialParameters(0, this.Baud, 8, this.Parita, 1, this.rts ? 1 : 0, this.cts ? 1 : 0);
 				// The station-number call must return nonzero for success, unlike every other call
 				// here, where success is 0.
-				if (num == 0 && ModbusSetEquipStationNumber(1, (ushort)Nodo) != 0)
+				if (err == 0 && ModbusSetEquipStationNumber(1, (ushort)Nodo) != 0)
 				{
-					result = true;
 					ConnOk = true;
-					return result;
+					return true;
 				}
 			}
-			result = false;
 			this.ConnOk = false;
-            return result;
+            return false;
 		}
 
 		public bool IModbusAcquireGeneral(RefGen pGen, ref int Error)
@@ -267,10 +225,9 @@ namespace DataLoggerREF601R2
 			bool mcts = cts;
 
 			// The loop runs while the counter before decrement is nonzero, so up to six reads with
-			// num starting at 5.
-			int num = 5;
-			int num2;
-			bool flag;
+			// tentativi starting at 5.
+			int tentativi = 5;
+			bool ok;
 			IModbusConfigure(pComPort, pBaud, pParity, pNodo, pRts, pCts);
 			// The result of applying the test configuration and the open error are both ignored; a
 			// bad setup surfaces only as a failed read.
@@ -279,44 +236,26 @@ namespace DataLoggerREF601R2
 			ModbusOpenCommunicationChannel(0, ref errcom);
 			RefGen pGen = new RefGen();
 			do {
-				flag = this.IModbusAcquireGeneral_1_1(pGen, ref Error);
-				if (!flag) {
+				ok = this.IModbusAcquireGeneral_1_1(pGen, ref Error);
+				if (!ok) {
 					break;
 				}
-				num2 = num;
-				num = num2 - 1;
 			}
-			while (num2 != 0);
+			while (tentativi-- != 0);
 			ModbusCloseCommunicationChannel(0);
 
 			// Restore coms 
-			int val;
-			// The saved handshake flags go through 0/1 and back to bool, which leaves them
-			// unchanged.
-			if (!mcts) {
-				val = 0;
-			}
-			else {
-				val = 1;
-			}
-			int val2;
-			if (!mrts) {
-				val2 = 0;
-			}
-			else {
-				val2 = 1;
-			}
 			ComPort = mComPort;
 			Baud = mBaud;
 			Parita = mParita;
 			Nodo = mNodo;
-			rts = (val2 != 0);
-			cts = (val != 0);
+			rts = mrts;
+			cts = mcts;
 			// Timeout and MinMsgTime were never changed by the test, so they need no restore.
 			IModbusApplyConfiguration();
 
 			// Result of the last read attempt; true only if all six succeeded.
-			return flag;
+			return ok;
 		}
 
 		public int ValComPort {
