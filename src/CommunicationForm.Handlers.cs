@@ -17,16 +17,16 @@ namespace DataLoggerREF601R2
             {
                 // Parity's default value is None, so any ValParity other than 'E', 'O' or 'N'
                 // shows as None.
-                Parity val = new Parity();
-                if ((pComm.ValParity) == 'E')
+                Parity val = Parity.None;
+                if (pComm.ValParity == 'E')
                 {
                     val = Parity.Even;
                 }
-                else if ((pComm.ValParity) == 'O')
+                else if (pComm.ValParity == 'O')
                 {
                     val = Parity.Odd;
                 }
-                else if ((pComm.ValParity) == 'N')
+                else if (pComm.ValParity == 'N')
                 {
                     val = Parity.None;
                 }
@@ -43,14 +43,13 @@ namespace DataLoggerREF601R2
                 }
 
                 int Val_Baudrate = pComm.ValBaud;
-                m_selBaud.SelectedIndex = m_selBaud.FindStringExact((Val_Baudrate).ToString());
+                m_selBaud.SelectedIndex = m_selBaud.FindStringExact(Val_Baudrate.ToString());
                 // Setting Text after the lookup keeps a baud rate that is not in the list visible
                 // and editable, since the box is not a drop-down list.
                 m_selBaud.Text = Val_Baudrate.ToString();
 
-                decimal NewVal_Nodo = pComm.ValNodo;
                 // NumericUpDown throws if the stored node lies outside 1..243.
-                m_NodoModbus.Value = NewVal_Nodo;
+                m_NodoModbus.Value = pComm.ValNodo;
 
                 m_RTS.Checked = pComm.ValRts;
                 m_CTS.Checked = pComm.ValCts;
@@ -93,9 +92,7 @@ namespace DataLoggerREF601R2
             bool Cts;
             int DetailTest = 0;
 
-            Cursor oDefCursor = this.Cursor;
             Cursor.Current = Cursors.WaitCursor;
-            oDefCursor = this.Cursor;
             Cursor.Show();
             try
             {
@@ -116,9 +113,7 @@ namespace DataLoggerREF601R2
             {
                 m_TestResult.Text = pLang.MsgErrCommunication(DetailTest);
             }
-            oDefCursor = this.Cursor;
             Cursor.Current = Cursors.Default;
-            oDefCursor = this.Cursor;
             Cursor.Show();
         }
 
@@ -126,9 +121,9 @@ namespace DataLoggerREF601R2
         {
             // Assumes items of the form "COM" followed by the number: "COM12" gives 12 after the
             // first three characters are dropped. A null SelectedItem throws here.
-            string a = m_SelCOM.SelectedItem.ToString();
-            a = a.Substring(3);
-            ComPort = int.Parse(a);
+            string sCom = m_SelCOM.SelectedItem.ToString();
+            sCom = sCom.Substring(3);
+            ComPort = int.Parse(sCom);
             string sBaud = m_selBaud.Text;
             // Free-typed baud text that is not an integer throws FormatException.
             Baud = int.Parse(sBaud);
@@ -136,9 +131,9 @@ namespace DataLoggerREF601R2
             // Stays 'N' when the parsed name is not None, Even or Odd; the chars match those read
             // back in Load.
             Parita = 'N';
-            string vv = m_SelParity.SelectedItem.ToString();
+            string sParity = m_SelParity.SelectedItem.ToString();
             // Parse is case-sensitive, so the items must spell the enum names exactly.
-            val = (Parity)Enum.Parse(typeof(Parity), vv);
+            val = (Parity)Enum.Parse(typeof(Parity), sParity);
             if (val == Parity.None)
             {
                 Parita = 'N';

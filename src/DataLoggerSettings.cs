@@ -314,13 +314,10 @@ namespace DataLoggerREF601R2
                 String ValParam = String.Format("{0}={1}", "Language", ActiveLang);
                 outFile.WriteLine(ValParam);
 
-                Int32 i = ComPort;
-                
-                ValParam = String.Format("{0}={1}", "SerialPort", i.ToString());
+                ValParam = String.Format("{0}={1}", "SerialPort", ComPort.ToString());
                 outFile.WriteLine(ValParam);
 
-                i = Baud;
-                ValParam = String.Format("{0}={1}", "SerialBaud", i.ToString());
+                ValParam = String.Format("{0}={1}", "SerialBaud", Baud.ToString());
                 outFile.WriteLine(ValParam);
                 
                 // Parity is written as its enum name, for example "Even" for 'E', so that
@@ -328,29 +325,19 @@ namespace DataLoggerREF601R2
                 ValParam = String.Format("{0}={1}", "SerialParity", ParityEnum.ToString());
                 outFile.WriteLine(ValParam);
 
-                Boolean b = rts;
-
-                ValParam = String.Format("{0}={1}", "RTS", b.ToString());
+                ValParam = String.Format("{0}={1}", "RTS", rts.ToString());
                 outFile.WriteLine(ValParam);
 
-                b = cts;
-
-                ValParam = String.Format("{0}={1}", "CTS", b.ToString());
+                ValParam = String.Format("{0}={1}", "CTS", cts.ToString());
                 outFile.WriteLine(ValParam);
 
-                i = Nodo;
-                
-                ValParam = String.Format("{0}={1}", "ModbusStation", i.ToString());
+                ValParam = String.Format("{0}={1}", "ModbusStation", Nodo.ToString());
                 outFile.WriteLine(ValParam);
 
-                i = Timeout;
-
-                ValParam = String.Format("{0}={1}", "Timeout", i.ToString());
+                ValParam = String.Format("{0}={1}", "Timeout", Timeout.ToString());
                 outFile.WriteLine(ValParam);
 
-                i = MinMsgTime;
-
-                ValParam = String.Format("{0}={1}", "MinMsgTime", i.ToString());
+                ValParam = String.Format("{0}={1}", "MinMsgTime", MinMsgTime.ToString());
                 outFile.WriteLine(ValParam);
             }
             catch (System.IO.IOException)

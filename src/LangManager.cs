@@ -176,8 +176,7 @@ namespace DataLoggerREF601R2
 
 		public string NomeApplicazione()
 		{
-			string result = "DRAVEVIO REF601R2 Data Logger";
-			return result;
+			return "DRAVEVIO REF601R2 Data Logger";
 		}
 
 		public string VersioneApplicazione()

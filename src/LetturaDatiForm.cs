@@ -36,8 +36,7 @@ namespace DataLoggerREF601R2
                     {
                         // A slot whose Type and SubType are both 0 is read but not counted, so
                         // NumEventi counts non-empty slots, not the last index read.
-                        var ris = (pEvento.Type == 0 && pEvento.SubType == 0) ? 0 : 1;
-                        iCount += (byte)ris;
+                        iCount += (pEvento.Type == 0 && pEvento.SubType == 0) ? 0 : 1;
                     }
                     // Advances even on a failed slot so the bar reflects attempts made; the value
                     // never exceeds 100 because there are exactly 100 iterations.

@@ -39,7 +39,7 @@ namespace DataLoggerREF601R2
 				{
 					mb.IModbusEnd();
 				}
-				catch (DllNotFoundException ex)
+				catch (DllNotFoundException)
 				{
 				}
 
@@ -1037,7 +1037,7 @@ namespace DataLoggerREF601R2
 				StatusCampoCOM.Text = mb.StringComPort;
 				AbilitaDisabilitaComandi();
 			}
-			catch (System.DllNotFoundException ex)
+			catch (System.DllNotFoundException)
 			{
 				AskConfirmExit = false;
 				string msg = pLangMan.MsgNoModbusDLL();
@@ -1057,8 +1057,7 @@ namespace DataLoggerREF601R2
 		{
 			try
 			{
-				string[] SerialPortList = null;
-				SerialPortList = System.IO.Ports.SerialPort.GetPortNames();
+				string[] SerialPortList = System.IO.Ports.SerialPort.GetPortNames();
 				bool found = false;
 				int minPort = 0;
 				foreach (string Porta in SerialPortList)
@@ -1085,7 +1084,7 @@ namespace DataLoggerREF601R2
 					ComPort = minPort;
 				}
 			}
-			catch (System.ComponentModel.Win32Exception ww)
+			catch (System.ComponentModel.Win32Exception)
 			{
 			}
 			catch (System.FormatException)
@@ -1139,14 +1138,12 @@ namespace DataLoggerREF601R2
 
 		private void timerAggioraDataora_Tick(object sender, EventArgs e)
 		{
-			DateTime now = default(DateTime);
-			now = DateTime.Now;
+			DateTime now = DateTime.Now;
 			StatusCampoDataoraCorrente.Text = now.ToLongDateString() + " " + now.ToLongTimeString();
 		}
 		protected override System.Drawing.Point ScrollToControl(System.Windows.Forms.Control activeControl)
 		{
-			System.Drawing.Point point = new System.Drawing.Point(0, 0);
-			return point;
+			return new System.Drawing.Point(0, 0);
 		}
 
 		private void ComunicazioneTool_Click(object sender, EventArgs e)
