@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Security;
-using Microsoft.VisualBasic;
 
 namespace DataLoggerREF601R2
 {
@@ -30,7 +29,6 @@ namespace DataLoggerREF601R2
 		}
 
 		//Form esegue l'override per pulire l'elenco dei componenti.
-		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions()]
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing)

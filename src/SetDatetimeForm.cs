@@ -64,7 +64,6 @@ namespace DataLoggerREF601R2
         /// <summary>
         /// Clean up any resources being used.
         /// </summary>
-        [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions()]
         protected override void Dispose(bool disposing)
         {
             if (disposing)
