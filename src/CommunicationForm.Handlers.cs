@@ -92,8 +92,6 @@ namespace DataLoggerREF601R2
             bool Cts;
             int DetailTest = 0;
 
-            Cursor.Current = Cursors.WaitCursor;
-            Cursor.Show();
             try
             {
                 GetCommParam(out ComPort, out Baud, out Parita, out Nodo, out Rts, out Cts);
@@ -103,6 +101,9 @@ namespace DataLoggerREF601R2
                 MessageBox.Show(this, ex.Message, pLang.CaptionWarning(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
+            // The wait cursor spans only the test itself, so a parse failure never leaves it set.
+            Cursor.Current = Cursors.WaitCursor;
+            Cursor.Show();
             // DetailTest is filled by the test and passed to the language manager to choose the
             // error text.
             if (pComm.IModbusTest(ComPort, Baud, Parita, Nodo, Rts, Cts, ref DetailTest))
